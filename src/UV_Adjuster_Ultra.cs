@@ -85,6 +85,8 @@ public class UV_Adjuster_Ultra : MonoBehaviour {
 			reset = false;
 			ResetUVs ();
 		}
+		if (profile != null && profile.update)
+			LoadProfile ();
 		
 		// This compares array references, and the mesh.uv getter returns a new array each time, so
 		// this is true on every editor update.
@@ -123,6 +125,7 @@ public class UV_Adjuster_Ultra : MonoBehaviour {
 		value = profile.value;
 	}
 	public void LoadProfile () {
+		OnValidateFunction ();
 	}
 	public void ResetUVs () {
 		mesh.uv = mainUVs;

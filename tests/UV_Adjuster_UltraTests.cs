@@ -97,6 +97,24 @@ public class UV_Adjuster_UltraTests {
 	}
 
 	[Fact]
+	public void AProfileEditReachesTheAdjuster () {
+		Host (52.5f, 31.5f);
+		go.SendMessage ("OnEnable");
+		UV_Adjuster_Ultra_Object profile = ScriptableObject.CreateInstance<UV_Adjuster_Ultra_Object> ();
+		adjuster.profile = profile;
+		go.SendMessage ("OnValidate");
+		profile.hue = 20f;
+		profile.OnValidate ();
+		go.SendMessage ("Update");
+		Assert.Equal (20f, adjuster.hue);
+		Assert.False (profile.update);
+		AssertPixels (0, 157.5f, 31.5f);
+		profile.value = 10f;
+		adjuster.LoadProfile ();
+		AssertPixels (0, 157.5f, 136.5f);
+	}
+
+	[Fact]
 	public void PlayModeKeepsShiftedUVsAndEditModeRestores () {
 		Host (52.5f, 31.5f);
 		adjuster.hue = 20f;
