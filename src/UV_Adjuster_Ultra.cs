@@ -88,9 +88,9 @@ public class UV_Adjuster_Ultra : MonoBehaviour {
 		if (profile != null && profile.update)
 			LoadProfile ();
 		
-		// This compares array references, and the mesh.uv getter returns a new array each time, so
-		// this is true on every editor update.
-		if (mesh.uv != changedUVs){
+		// The mesh.uv getter returns a new array each time, so the contents are compared: the shifts
+		// are reapplied only when the mesh no longer holds the adjusted UVs.
+		if (!System.Linq.Enumerable.SequenceEqual (mesh.uv, changedUVs)){
 			UpdateUVs ();
 			if (selectiveHue){
 				UpdateSelectedHueUVs ();
@@ -129,6 +129,7 @@ public class UV_Adjuster_Ultra : MonoBehaviour {
 	}
 	public void ResetUVs () {
 		mesh.uv = mainUVs;
+		changedUVs = mesh.uv;
 	}
 	public void UpdateSelectedHueUVs () {
 		for (int i = 0; i < changedUVs.Length; i++) {

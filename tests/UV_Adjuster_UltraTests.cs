@@ -119,18 +119,19 @@ public class UV_Adjuster_UltraTests {
 		Host (52.5f, 31.5f);
 		adjuster.hue = 20f;
 		go.SendMessage ("OnEnable");
-		adjuster.hue = 40f;
 		try {
 			Application.isPlaying = true;
-			go.SendMessage ("Update");
 			go.SendMessage ("OnDisable");
 			AssertPixels (0, 157.5f, 31.5f);
+			mesh.uv = adjuster.mainUVs;
+			go.SendMessage ("Update");
+			AssertPixels (0, 52.5f, 31.5f);
 		}
 		finally {
 			Application.isPlaying = false;
 		}
 		go.SendMessage ("Update");
-		AssertPixels (0, 262.5f, 31.5f);
+		AssertPixels (0, 157.5f, 31.5f);
 		go.SendMessage ("OnDisable");
 		AssertPixels (0, 52.5f, 31.5f);
 	}
@@ -141,6 +142,11 @@ public class UV_Adjuster_UltraTests {
 		adjuster.hue = 20f;
 		go.SendMessage ("OnEnable");
 		adjuster.ResetUVs ();
+		AssertPixels (0, 52.5f, 31.5f);
+		go.SendMessage ("OnValidate");
+		adjuster.reset = true;
+		go.SendMessage ("Update");
+		Assert.False (adjuster.reset);
 		AssertPixels (0, 52.5f, 31.5f);
 	}
 
